@@ -45,9 +45,9 @@ public class MainMenu : MonoBehaviour
 		//Banner
 		_userInfoDataEntity = UserInfoDataManager.sharedInstance.Load ();
 		DateTime timenow = DateTime.Now;
-		// Month and day are joined without padding, so 1/12 and 11/2 both give "112" and count as
-		// the same bonus day.
-		string today = timenow.Month.ToString () + timenow.Day.ToString ();
+		// Two-digit month then two-digit day, so 1/12 gives "0112" and 11/2 gives "1102", two
+		// different bonus days.
+		string today = timenow.ToString ("MMdd");
 		// Hides the daily bonus once it has been claimed today.
 		if (today == _userInfoDataEntity.bonousTime) {
 			bounsPanel.SetActive (false);

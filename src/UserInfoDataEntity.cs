@@ -1,7 +1,7 @@
 public class UserInfoDataEntity
 {
     /// <summary>
-    /// Local month then day, unpadded, so month 11 day 21 gives "1121". It starts as "0000".
+    /// Local month then day, two digits each, so month 1 day 2 gives "0102". It starts as "0000".
     /// </summary>
     public string bonousTime;
     /// <summary>

@@ -232,9 +232,9 @@ public class UserInfoDataManager
         {
             _userInfoDataEntity.bonousNum = 0;
         }
-        // The stamp uses local time, month then day unpadded: month 7 day 7 gives "77".
+        // The stamp uses local time, two-digit month then two-digit day: month 7 day 7 gives "0707".
         DateTime now = DateTime.Now;
-        _userInfoDataEntity.bonousTime = now.Month.ToString()+now.Day.ToString();
+        _userInfoDataEntity.bonousTime = now.ToString("MMdd");
         Save();
     }
 

@@ -169,7 +169,7 @@ public class WeaponMenu : MonoBehaviour {
                     menu.priceStr = price.text;
                 } else {
                     WeaponDataManager.shareInstance.BuyWeapon(equipType);
-                    UserInfoDataManager.sharedInstance.DecreaseGold(int.Parse(price.text));
+                    UserInfoDataManager.sharedInstance.DecreaseDiamond(int.Parse(price.text));
                     RefreshEntity(equipType.ToString());
                 }
             } else {

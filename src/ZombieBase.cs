@@ -90,7 +90,7 @@ public class ZombieBase : MonoBehaviour
     {
         state = ZombieStatus.shoot;
         // Sends the scaled damage to the canvas; no error if nothing there handles "hurt".
-        canvas.SendMessage("hurt", damage, SendMessageOptions.DontRequireReceiver);
+        canvas.SendMessage("hurt", (int)damage, SendMessageOptions.DontRequireReceiver);
     }
 
     public void SetStateAim()

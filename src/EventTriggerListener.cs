@@ -1,0 +1,46 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Forwards pointer click, down and up on its object to delegates that receive the object.
+/// </summary>
+public class EventTriggerListener : MonoBehaviour, IPointerClickHandler, IPointerDownHandler, IPointerUpHandler
+{
+	public delegate void VoidDelegate(GameObject go);
+	public VoidDelegate onClick;
+	public VoidDelegate onDown;
+	public VoidDelegate onUp;
+
+	/// <summary>
+	/// Returns the object's listener, adding one the first time.
+	/// </summary>
+	public static EventTriggerListener Get(GameObject go)
+	{
+		EventTriggerListener listener = go.GetComponent<EventTriggerListener>();
+		if (listener == null) {
+			listener = go.AddComponent<EventTriggerListener>();
+		}
+		return listener;
+	}
+
+	public void OnPointerClick(PointerEventData eventData)
+	{
+		if (onClick != null) {
+			onClick(gameObject);
+		}
+	}
+
+	public void OnPointerDown(PointerEventData eventData)
+	{
+		if (onDown != null) {
+			onDown(gameObject);
+		}
+	}
+
+	public void OnPointerUp(PointerEventData eventData)
+	{
+		if (onUp != null) {
+			onUp(gameObject);
+		}
+	}
+}
