@@ -16,6 +16,9 @@ static class Program
 	/// it loads has started before the next command.</summary>
 	const float Step = 0.02f;
 
+	/// <summary>What the player aims at: the camera keeps facing it while it lives.</summary>
+	static GameObject aimed;
+
 	static void Main ()
 	{
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
@@ -93,7 +96,7 @@ static class Program
 			frames = Math.Max (2, (int)Math.Round (float.Parse (words [1]) / Step));
 			break;
 		case "aim":
-			Camera.main.transform.LookAt (go.transform.position);
+			aimed = go;
 			break;
 		case "send":
 			if (words.Length > 3) {
@@ -113,6 +116,9 @@ static class Program
 			break;
 		}
 		for (int i = 0; i < frames && !Engine.quitRequested; i++) {
+			if (aimed && Camera.main) {
+				Camera.main.transform.LookAt (aimed.transform.position);
+			}
 			Engine.Frame (Step);
 		}
 	}
