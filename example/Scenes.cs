@@ -5,7 +5,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-static class Scenes
+public static class Scenes
 {
 	static readonly string [] Chapters = { "1", "2", "3", "4", "5" };
 	static readonly string [] Items = { "Blom", "Medical", "AC", "Revival", "Crazy" };
