@@ -178,7 +178,7 @@ namespace UnityEngine
 		/// <summary>Stays set after a destroy, so that a destroyed button's gameObject tests false.</summary>
 		public GameObject gameObject { get { return gameObjectField; } internal set { gameObjectField = value; } }
 		public Transform transform { get { return gameObject.transform; } }
-		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+		public override string name { get { return gameObject.name; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
 		public T GetComponent<T> () { return gameObject.GetComponent<T> (); }

@@ -13,8 +13,8 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get; internal set; }
 		public static float timeScale = 1f;
-		public static float time { get; internal set; }
-		public static float unscaledTime { get; internal set; }
+		internal static float time;
+		internal static float unscaledTime;
 	}
 
 	public enum KeyCode
@@ -86,7 +86,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f;
+		const float fieldOfView = 60f;
 
 		/// <summary>The camera of the object tagged MainCamera.</summary>
 		public static Camera main {
@@ -108,7 +108,6 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool enabled = true;
 	}
 
 	public class SphereCollider : Collider
@@ -134,7 +133,7 @@ namespace UnityEngine
 			hitInfo = new RaycastHit ();
 			float nearest = float.MaxValue;
 			foreach (GameObject go in Engine.objects.Where (o => o.live && o.activeInHierarchy)) {
-				foreach (SphereCollider s in go.components.OfType<SphereCollider> ().Where (c => c.enabled)) {
+				foreach (SphereCollider s in go.components.OfType<SphereCollider> ()) {
 					Vector3 oc = ray.origin - s.transform.position;
 					float b = Vector3.Dot (oc, ray.direction);
 					float disc = b * b - (Vector3.Dot (oc, oc) - s.radius * s.radius);
@@ -161,7 +160,7 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		/// <summary>The forces it was given, added up.</summary>
-		public Vector3 force { get; private set; }
+		Vector3 force;
 
 		public void AddForce (Vector3 force, ForceMode mode) { this.force += force; }
 	}
@@ -211,7 +210,7 @@ namespace UnityEngine
 
 	public class NavMeshAgent : Behaviour
 	{
-		public float speed = 1f;
+		const float speed = 1f;
 		Vector3 destination;
 		bool hasDestination;
 
