@@ -59,7 +59,7 @@ static class Program
 				return;
 			}
 			if (!go.activeInHierarchy && command != "show") {
-				Console.WriteLine (words [1] + " is inactive: not " + command + "ed");
+				Console.WriteLine (words [1] + " is inactive: " + command + " does nothing");
 				Engine.Frame (Step);
 				return;
 			}

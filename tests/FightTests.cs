@@ -29,6 +29,8 @@ public class FightTests
 			Assert.InRange (fired [0], 24, 27);
 			Assert.Equal (new [] { 30, 90 - (30 - fired [0]) }, Ammo (game.Do ("click Canvas/FightPanel/ReloadBtn", "wait 1.6", "show Canvas/FightPanel/WeaponBtn")));
 			Assert.Contains ("Text \"30/90\"", game.Do ("click Canvas/FightPanel/WeaponBtn", "show Canvas/FightPanel/WeaponBtn"));
+			Assert.Contains ("Text \"0/90\"", game.Do ("press Canvas/FightPanel/FireBtn", "wait 4", "show Canvas/FightPanel/WeaponBtn"));
+			Assert.Contains ("Text \"30/60\"", game.Do ("release Canvas/FightPanel/FireBtn", "wait 1.6", "show Canvas/FightPanel/WeaponBtn"));
 			Assert.Contains ("Text \"1688\"", game.Do ("click Canvas/FightPanel/PauseBtn", "click Canvas/PausePanel/Background/QuitBtn", "show Canvas/Banner"));
 		}
 	}
