@@ -199,7 +199,7 @@ public class FightTests
 			game.Do ("send Player/Hero/machineGun/Grenade(Clone) CallThrow", "collide WGrenade(Clone) Ground");
 			Assert.DoesNotContain ("flinch", game.Do ("wait 0.4", "show Enemies"));
 			string blast = game.Do ("wait 0.3", "show");
-			Assert.Equal (1, Regex.Matches (blast, "trigger flinch").Count);
+			Assert.Single (Regex.Matches (blast, "trigger flinch"));
 			Assert.Equal (2, Regex.Matches (blast, "trigger walk").Count);
 			Assert.Contains ("Explosion(Clone)", blast);
 			Assert.DoesNotContain ("WGrenade", blast);
