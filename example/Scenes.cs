@@ -67,6 +67,13 @@ public static class Scenes
 		return new AudioClip { name = name };
 	}
 
+	static void Music (GameObject go, string clip)
+	{
+		AudioSource music = go.AddComponent<AudioSource> ();
+		music.clip = Clip (clip);
+		music.Play ();
+	}
+
 	static void ChargePage (GameObject prompt)
 	{
 		Add<Text> (prompt, "ChargePage/Text");
@@ -105,9 +112,7 @@ public static class Scenes
 
 		menu.sound = Engine.Prefab (new GameObject ("Sound"));
 		menu.sound.tag = "sound";
-		AudioSource music = menu.sound.AddComponent<AudioSource> ();
-		music.clip = Clip ("menu music");
-		music.Play ();
+		Music (menu.sound, "menu music");
 
 		menu.chaptergo = Engine.Prefab (new GameObject ("ChapterPanel"));
 		menu.chaptergo.AddComponent<ChapterMenu> ();
@@ -180,8 +185,7 @@ public static class Scenes
 
 		GameObject ground = Make (null, "Ground", typeof (Collider));
 		ground.layer = 28;
-		Make (null, "Sorround", typeof (AudioSource)).GetComponent<AudioSource> ().clip = Clip ("sorround");
-		GameObject.Find ("Sorround").GetComponent<AudioSource> ().Play ();
+		Music (Make (null, "Sorround"), "sorround");
 
 		GameObject canvas = Make (null, "Canvas", typeof (AudioSource));
 		PlayMenu play = canvas.AddComponent<PlayMenu> ();
