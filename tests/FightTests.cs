@@ -40,7 +40,8 @@ public class FightTests
 	{
 		using (Game game = new Game ()) {
 			game.Play ();
-			string zombie = game.Do ("wait 8") != null ? game.Zombies () [0] : null;
+			game.Do ("wait 8");
+			string zombie = game.Zombies () [0];
 			string hurt = game.Do ("send Enemies/" + zombie + " CallAttack", "send Enemies/" + zombie + " CallAttack", "show Canvas/FightPanel/HPAC");
 			Assert.DoesNotContain ("HPSlider value 1\n", hurt);
 			Assert.DoesNotContain ("ACSlider value 1\n", hurt);
@@ -142,7 +143,8 @@ public class FightTests
 		using (Game game = new Game ()) {
 			game.Play ();
 			Assert.Empty (game.Zombies ());
-			string [] wave = game.Do ("wait 3.3") != null ? game.Zombies () : null;
+			game.Do ("wait 3.3");
+			string [] wave = game.Zombies ();
 			Assert.Equal (3, wave.Length);
 			Assert.All (wave, name => Assert.Matches ("^Zombie[1-4]\\(Clone\\)$", name));
 			foreach (string zombie in wave) {
