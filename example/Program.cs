@@ -1,6 +1,6 @@
 // The start: does Unity's part and no more. It registers the scenes and prefabs (Scenes.cs), makes
-// the object named IAP, loads MainSence, and runs frames while it reads the commands of
-// shared/GUIDE.md from standard input, one a line.
+// the object named IAP, loads MainSence, and runs frames while it reads the commands listed in
+// README.md from standard input, one a line.
 using System;
 using System.Globalization;
 using System.Linq;

@@ -13,7 +13,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
 
 	void Start ()
 	{
-		ConfigurationBuilder builder = ConfigurationBuilder.Instance ();
+		ConfigurationBuilder builder = ConfigurationBuilder.Instance (StandardPurchasingModule.Instance ());
 		builder.AddProduct ("wp_1", ProductType.Consumable);
 		builder.AddProduct ("wp_2", ProductType.Consumable);
 		builder.AddProduct ("wp_3", ProductType.Consumable);
@@ -30,9 +30,14 @@ public class Purchaser : MonoBehaviour, IStoreListener
 		storeController.InitiatePurchase (productId);
 	}
 
-	public void OnInitialized (IStoreController controller)
+	public void OnInitialized (IStoreController controller, IExtensionProvider extensions)
 	{
 		storeController = controller;
+	}
+
+	public void OnInitializeFailed (InitializationFailureReason error)
+	{
+		Debug.Log (string.Format ("Store not initialized: reason {0}", error));
 	}
 
 	/// <summary>

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Script on every weapon prefab. PlayMenu drives it by messages (OnFireReady, OnFireEnd,
-/// OnReload, SetCrazyState), and it answers on the object named "Canvas".
+/// OnReload, SetCrazyState), and it answers on the object named "Canvas". A reload or the
+/// weapon being hidden ends the firing.
 /// </summary>
 public class WeaponBase : MonoBehaviour
 {
@@ -33,6 +34,12 @@ public class WeaponBase : MonoBehaviour
 		if (started) {
 			canvas.SendMessage ("EnableFireBtn");
 		}
+	}
+
+	void OnDisable ()
+	{
+		// Hidden while the grenade is out: the firing ends.
+		firing = false;
 	}
 
 	void Update ()
@@ -83,6 +90,7 @@ public class WeaponBase : MonoBehaviour
 
 	void OnReload ()
 	{
+		firing = false;
 		cf_Timer.In (reloadTime, ReloadDone);
 	}
 

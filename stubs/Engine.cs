@@ -138,6 +138,24 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>OnDisable for the awake scripts of an object that is hidden.</summary>
+		internal static void Disable (GameObject go)
+		{
+			if (!go.live) {
+				return;
+			}
+			foreach (Component c in go.components.ToList ()) {
+				if (c is Behaviour b && b.awake) {
+					Call (b, "OnDisable");
+				}
+			}
+			foreach (Transform child in go.transform) {
+				if (child.gameObject.active) {
+					Disable (child.gameObject);
+				}
+			}
+		}
+
 		internal static void Wake (Behaviour b)
 		{
 			b.enabledFrame = frame;

@@ -88,9 +88,12 @@ namespace UnityEngine
 			if (active == value) {
 				return;
 			}
+			bool wasActive = activeInHierarchy;
 			active = value;
 			if (value && activeInHierarchy) {
 				Engine.Enable (this);
+			} else if (wasActive) {
+				Engine.Disable (this);
 			}
 		}
 

@@ -9,6 +9,8 @@ namespace UnityEngine.Purchasing
 
 	public enum PurchaseProcessingResult { Complete }
 
+	public enum InitializationFailureReason { }
+
 	public class ProductDefinition
 	{
 		public string id;
@@ -29,9 +31,26 @@ namespace UnityEngine.Purchasing
 		void InitiatePurchase(string productId);
 	}
 
+	public interface IExtensionProvider
+	{
+	}
+
+	public interface IPurchasingModule
+	{
+	}
+
+	public class StandardPurchasingModule : IPurchasingModule
+	{
+		public static StandardPurchasingModule Instance()
+		{
+			return new StandardPurchasingModule();
+		}
+	}
+
 	public interface IStoreListener
 	{
-		void OnInitialized(IStoreController controller);
+		void OnInitialized(IStoreController controller, IExtensionProvider extensions);
+		void OnInitializeFailed(InitializationFailureReason error);
 		PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
 		void OnPurchaseFailed(Product product, PurchaseFailureReason reason);
 	}
@@ -40,7 +59,7 @@ namespace UnityEngine.Purchasing
 	{
 		internal readonly List<string> ids = new List<string>();
 
-		public static ConfigurationBuilder Instance()
+		public static ConfigurationBuilder Instance(IPurchasingModule module)
 		{
 			return new ConfigurationBuilder();
 		}
@@ -56,10 +75,10 @@ namespace UnityEngine.Purchasing
 	{
 		private static bool paid;
 
-		/// <summary>Calls listener.OnInitialized at once with a controller for the builder's products.</summary>
+		/// <summary>Calls listener.OnInitialized at once with a controller for the builder's products and no extensions; it never fails.</summary>
 		public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
 		{
-			listener.OnInitialized(new StoreController(listener, new List<string>(builder.ids)));
+			listener.OnInitialized(new StoreController(listener, new List<string>(builder.ids)), null);
 		}
 
 		public static void SetPaidForTests(bool paid)

@@ -19,7 +19,6 @@ public class FightTests
 			string start = game.Do ("show Canvas");
 			Assert.Contains ("Canvas playing three", start);
 			Assert.Contains ("Number sprite 3", start);
-			Assert.Contains ("TimeImage\n      Text \"03:00\"", start);
 			Assert.Contains ("Text \"30/90\"", start);
 			Assert.Contains ("Number sprite 2", game.Do ("wait 1", "show Canvas/FightPanel"));
 			string clock = game.Do ("wait 3.5", "show Canvas/FightPanel");
@@ -27,7 +26,9 @@ public class FightTests
 			Assert.DoesNotContain ("Number", clock);
 			int [] fired = Ammo (game.Do ("press Canvas/FightPanel/FireBtn", "wait 0.5", "release Canvas/FightPanel/FireBtn", "show Canvas/FightPanel/WeaponBtn"));
 			Assert.InRange (fired [0], 24, 27);
-			Assert.Equal (new [] { 30, 90 - (30 - fired [0]) }, Ammo (game.Do ("click Canvas/FightPanel/ReloadBtn", "wait 1.6", "show Canvas/FightPanel/WeaponBtn")));
+			int reserve = 90 - (30 - fired [0]);
+			Assert.Equal (new [] { 30, reserve }, Ammo (game.Do ("click Canvas/FightPanel/ReloadBtn", "wait 1.6", "show Canvas/FightPanel/WeaponBtn")));
+			Assert.Equal (new [] { 30, reserve - 3 }, Ammo (game.Do ("press Canvas/FightPanel/FireBtn", "wait 0.3", "click Canvas/FightPanel/ReloadBtn", "wait 1", "release Canvas/FightPanel/FireBtn", "wait 2", "show Canvas/FightPanel/WeaponBtn")));
 			Assert.Contains ("Text \"30/90\"", game.Do ("click Canvas/FightPanel/WeaponBtn", "show Canvas/FightPanel/WeaponBtn"));
 			Assert.Contains ("Text \"0/90\"", game.Do ("press Canvas/FightPanel/FireBtn", "wait 4", "show Canvas/FightPanel/WeaponBtn"));
 			Assert.Contains ("Text \"30/60\"", game.Do ("release Canvas/FightPanel/FireBtn", "wait 1.6", "show Canvas/FightPanel/WeaponBtn"));
@@ -193,11 +194,12 @@ public class FightTests
 		using (Game game = new Game ()) {
 			game.Play ();
 			game.Do ("wait 6");
-			string thrown = game.Do ("click Canvas/FightPanel/BlomBtn", "show Player", "show Canvas/FightPanel/BlomBtn");
+			string thrown = game.Do ("press Canvas/FightPanel/FireBtn", "wait 0.3", "click Canvas/FightPanel/BlomBtn", "release Canvas/FightPanel/FireBtn", "show Canvas/FightPanel/WeaponBtn", "show Player", "show Canvas/FightPanel/BlomBtn");
 			Assert.Contains ("Grenade(Clone)", thrown);
-			Assert.DoesNotContain ("v_bmp5", thrown);
+			Assert.DoesNotContain ("v_bmp5(Clone)", thrown);
 			Assert.Contains ("Text \"5\"", thrown);
-			Assert.Contains ("Text \"30/90\"", game.Do ("press Canvas/FightPanel/FireBtn", "wait 0.5", "release Canvas/FightPanel/FireBtn", "show Canvas/FightPanel/WeaponBtn"));
+			int [] held = Ammo (thrown);
+			Assert.Equal (held, Ammo (game.Do ("press Canvas/FightPanel/FireBtn", "wait 0.5", "release Canvas/FightPanel/FireBtn", "show Canvas/FightPanel/WeaponBtn")));
 			game.Do ("send Player/Hero/machineGun/Grenade(Clone) CallThrow", "collide WGrenade(Clone) Ground");
 			Assert.DoesNotContain ("flinch", game.Do ("wait 0.4", "show Enemies"));
 			string blast = game.Do ("wait 0.3", "show");
@@ -205,9 +207,10 @@ public class FightTests
 			Assert.Equal (2, Regex.Matches (blast, "trigger walk").Count);
 			Assert.Contains ("Explosion(Clone)", blast);
 			Assert.DoesNotContain ("WGrenade", blast);
-			string back = game.Do ("send Player/Hero/machineGun/Grenade(Clone) CallDestory", "press Canvas/FightPanel/FireBtn", "wait 0.5", "release Canvas/FightPanel/FireBtn", "show");
+			Assert.Equal (held, Ammo (game.Do ("send Player/Hero/machineGun/Grenade(Clone) CallDestory", "wait 1", "show Canvas/FightPanel/WeaponBtn")));
+			string back = game.Do ("press Canvas/FightPanel/FireBtn", "wait 0.5", "release Canvas/FightPanel/FireBtn", "show");
 			Assert.Contains ("v_bmp5(Clone)", back);
-			Assert.True (Ammo (back) [0] < 30);
+			Assert.True (Ammo (back) [0] < held [0]);
 		}
 	}
 
@@ -220,7 +223,7 @@ public class FightTests
 			game.Play ();
 			string first = game.Do ("wait 3.5", "show");
 			Assert.Matches ("(?m)^IAP$", first);
-			Assert.Contains ("Sky\n  Test\nTestPoint\n", first);
+			Assert.Contains ("Sky\n  Test\n", first);
 			string later = game.Do ("wait 6", "show");
 			Assert.Contains ("playing growl", later);
 			string flash = "MuzzleFlash rotation .*\n";

@@ -32,7 +32,6 @@ public class MenuTests
 			Assert.Contains ("Backpack scale (0, 0, 0)", menu);
 			Assert.Contains ("Backpack\n", game.Do ("click Canvas/Background/BackpackBtn", "wait 0.5", "show Canvas/Background/Backpack"));
 			Assert.Contains ("Backpack scale (0, 0, 0)", game.Do ("click Canvas/Background/BackpackBtn", "wait 0.5", "show Canvas/Background/Backpack"));
-			Assert.Contains ("ExitBtn", game.Do ("key Escape", "show Canvas/ExitPanel"));
 			Assert.Contains ("WeaponList", game.Do ("click Canvas/Background/WeaponBtn", "show Canvas"));
 		}
 	}

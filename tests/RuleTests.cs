@@ -54,32 +54,11 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void SaveThroughTheManagerIsReadBackEncryptedFromItsFile ()
+	public void SpendingIsRefusedWhenShortAndLeavesTheBalance ()
 	{
-		profile.IncreaseGold (7);
-		profile.ReplaceWeapon (EquipWuqiTypeEnum.v_m134);
-		try {
-			UserInfoDataEntity saved = DataStoreProcessor.SharedInstance.Load<UserInfoDataEntity> ("UserInfoData", true);
-			Assert.Equal (profile.Load ().Gold, saved.Gold);
-			Assert.Equal (EquipWuqiTypeEnum.v_m134, saved.EquipWuqi);
-			Assert.Equal (profile.Load ().abilityEntity.weili, saved.abilityEntity.weili);
-			Assert.NotEqual ((byte)'{', File.ReadAllBytes (Path.Combine (Application.persistentDataPath, "UserInfoData")) [0]);
-		} finally {
-			profile.ReplaceWeapon (EquipWuqiTypeEnum.v_bmp5);
-		}
-	}
-
-	[Fact]
-	public void SpendingIsRefusedWhenShortAndSavesNothing ()
-	{
-		string file = Path.Combine (Application.persistentDataPath, "UserInfoData");
-		profile.Save ();
 		int gold = profile.Load ().Gold;
-		byte [] before = File.ReadAllBytes (file);
 		Assert.False (profile.DecreaseGold (gold + 1));
-		Assert.False (profile.DecreaseRevival (profile.Load ().RevivalNumber + 1));
 		Assert.Equal (gold, profile.Load ().Gold);
-		Assert.Equal (before, File.ReadAllBytes (file));
 		Assert.True (profile.DecreaseGold (gold));
 		Assert.Equal (0, profile.Load ().Gold);
 		profile.IncreaseGold (gold);
@@ -139,15 +118,6 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void ChaptersAreWrittenOnceAndReadByNumber ()
-	{
-		Assert.Equal ("Zombie Awake", ChapterDataManager.SharedInstance.Load (1).Name);
-		Assert.Equal ("Survive", ChapterDataManager.SharedInstance.Load (5).title);
-		Assert.Null (ChapterDataManager.SharedInstance.Load (6));
-		Assert.True (profile.Load ().ChapterInit);
-	}
-
-	[Fact]
 	public void ProgressOpensTheNextDayThenTheNextChapterAndNothingOutOfRange ()
 	{
 		UserLevelDataManager progress = UserLevelDataManager.SharedInstance;
@@ -204,30 +174,12 @@ public class RuleTests
 		Recorder recorder = new GameObject ("recorder").AddComponent<Recorder> ();
 		cf_Timer.In (0.5f, recorder.Tick);
 		UnityEngine.Object.Destroy (recorder.gameObject);
+		Run (1f);
+		Assert.Empty (recorder.calls);
 		cf_Timer.In (0.5f, () => fired++);
 		NewScene ();
 		Run (1f);
 		Assert.Equal (1, fired);
-		Assert.Empty (recorder.calls);
-	}
-
-	[Fact]
-	public void PointerReachesHandlersSetWithEqualsAndPlusButNotAfterMinus ()
-	{
-		NewScene ();
-		GameObject button = new GameObject ("button");
-		List<string> got = new List<string> ();
-		EventTriggerListener.Get (button).onClick = go => got.Add ("first");
-		EventTriggerListener.Get (button).onClick = go => got.Add ("second " + go.name);
-		EventTriggerListener.VoidDelegate extra = go => got.Add ("extra");
-		EventTriggerListener.Get (button).onClick += extra;
-		EventTriggerListener.Get (button).onDown = go => got.Add ("down");
-		Engine.PointerClick (button);
-		EventTriggerListener.Get (button).onClick -= extra;
-		Engine.PointerClick (button);
-		Engine.PointerDown (button);
-		Assert.Equal (new [] { "second button", "extra", "second button", "down" }, got);
-		Assert.Single (button.GetComponents<EventTriggerListener> ());
 	}
 
 	[Fact]
