@@ -45,9 +45,9 @@ public class MainMenu : MonoBehaviour
 		//Banner
 		_userInfoDataEntity = UserInfoDataManager.sharedInstance.Load ();
 		DateTime timenow = DateTime.Now;
-		// Two-digit month then two-digit day, so 1/12 gives "0112" and 11/2 gives "1102", two
-		// different bonus days.
-		string today = timenow.ToString ("MMdd");
+		// Year, then two-digit month and day, so 1/12 gives "20260112" and 11/2 gives "20261102",
+		// and the same day a year later is another bonus day.
+		string today = timenow.ToString ("yyyyMMdd");
 		// Hides the daily bonus once it has been claimed today.
 		if (today == _userInfoDataEntity.bonousTime) {
 			bounsPanel.SetActive (false);

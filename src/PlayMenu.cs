@@ -214,7 +214,7 @@ public class PlayMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// Called from outside as well as from ReloadEnd; each call adds the handlers once more, so
+    /// Called from outside as well as from ReloadEnd; each call adds the fire handlers once more, so
     /// calls must stay paired with DisableFireBtn or a press fires twice.
     /// </summary>
     public void EnableFireBtn()
@@ -222,10 +222,12 @@ public class PlayMenu : MonoBehaviour
         EventTriggerListener.Get(fireBtn.gameObject).onDown += OnFireDown;
         EventTriggerListener.Get(fireBtn.gameObject).onUp += OnFireUp;
 
-        // The crazy button is destroyed in InitButtonNumber when its count is 0, and this check on
-        // the destroyed object is what keeps the handler from being attached then.
-        if (crazyBtn.gameObject)
+        // The crazy button is destroyed in InitButtonNumber when its count is 0. During its
+        // cooldown or with no items left the handler stays off; Update re-adds it after the
+        // cooldown, so it is removed first to be attached once.
+        if (crazyBtn && !crazyPressed && _userInfoDataEntity.CrazyNumber > 0)
         {
+            EventTriggerListener.Get(crazyBtn.gameObject).onClick -= OnCrazyClick;
             EventTriggerListener.Get(crazyBtn.gameObject).onClick += OnCrazyClick;
         }
     }
@@ -234,7 +236,7 @@ public class PlayMenu : MonoBehaviour
         EventTriggerListener.Get(fireBtn.gameObject).onDown -= OnFireDown;
         EventTriggerListener.Get(fireBtn.gameObject).onUp -= OnFireUp;
 
-        if (crazyBtn.gameObject)
+        if (crazyBtn)
         {
             EventTriggerListener.Get(crazyBtn.gameObject).onClick -= OnCrazyClick;
         }
@@ -557,8 +559,8 @@ public class PlayMenu : MonoBehaviour
 
     private void TimeReduse()
     {
-        // The clock ticks only at normal speed, so it stops while paused, though it keeps
-        // rescheduling itself.
+        // The clock ticks only at normal speed, so it stops while paused; it stops for good at
+        // 0:00.
         if(Time.timeScale == 1)
         {
             miao--;
@@ -594,7 +596,10 @@ public class PlayMenu : MonoBehaviour
             timestr = "0" + fen + ":0" + miao;
         }
         timeText.text = timestr;
-        cf_Timer.In(1f, TimeReduse);
+        if (fen > 0 || miao > 0)
+        {
+            cf_Timer.In(1f, TimeReduse);
+        }
     }
 
     private void DestoryNumber()

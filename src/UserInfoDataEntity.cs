@@ -1,7 +1,7 @@
 public class UserInfoDataEntity
 {
     /// <summary>
-    /// Local month then day, two digits each, so month 1 day 2 gives "0102". It starts as "0000".
+    /// Local year, then month and day of two digits each, so 2026/1/2 gives "20260102". It starts as "0000".
     /// </summary>
     public string bonousTime;
     /// <summary>

@@ -232,9 +232,9 @@ public class UserInfoDataManager
         {
             _userInfoDataEntity.bonousNum = 0;
         }
-        // The stamp uses local time, two-digit month then two-digit day: month 7 day 7 gives "0707".
+        // The stamp uses local time, the year then two-digit month and day: 2026/7/7 gives "20260707".
         DateTime now = DateTime.Now;
-        _userInfoDataEntity.bonousTime = now.ToString("MMdd");
+        _userInfoDataEntity.bonousTime = now.ToString("yyyyMMdd");
         Save();
     }
 

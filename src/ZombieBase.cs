@@ -76,6 +76,14 @@ public class ZombieBase : MonoBehaviour
             }
             else
             {
+                // A player out of reach again sends an aiming zombie back to walking.
+                if (!agent.enabled)
+                {
+                    obstacle.enabled = false;
+                    agent.enabled = true;
+                    animator.SetTrigger("walk");
+                    state = ZombieStatus.walk;
+                }
                 agent.SetDestination(player.gameObject.transform.position);
 
             }

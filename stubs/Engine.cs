@@ -91,7 +91,7 @@ namespace UnityEngine
 					Kill (go);
 				} else if (o is Component c && !(o is Transform)) {
 					c.destroyed = true;
-					c.gameObject.components.Remove (c);
+					c.gameObjectField.components.Remove (c);
 				}
 			}
 			if (pendingScene != null) {

@@ -178,8 +178,16 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal GameObject gameObjectField;
 
-		/// <summary>Stays set after a destroy, so that a destroyed button's gameObject tests false.</summary>
-		public GameObject gameObject { get { return gameObjectField; } internal set { gameObjectField = value; } }
+		/// <summary>As in Unity, reading it from a destroyed component throws.</summary>
+		public GameObject gameObject {
+			get {
+				if (destroyed) {
+					throw new MissingReferenceException ("The object of type '" + GetType ().Name + "' has been destroyed but you are still trying to access it.");
+				}
+				return gameObjectField;
+			}
+			internal set { gameObjectField = value; }
+		}
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
@@ -187,6 +195,11 @@ namespace UnityEngine
 		public T GetComponent<T> () { return gameObject.GetComponent<T> (); }
 		public void SendMessage (string methodName, SendMessageOptions options) { gameObject.SendMessage (methodName, options); }
 		public void SendMessage (string methodName, object value, SendMessageOptions options) { gameObject.SendMessage (methodName, value, options); }
+	}
+
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException (string message) : base (message) { }
 	}
 
 	public class Behaviour : Component

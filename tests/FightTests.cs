@@ -56,7 +56,15 @@ public class FightTests
 			game.Do ("click Canvas/FightPanel/ReloadBtn", "wait 5");
 			int normal = 30 - Ammo (game.Do ("press Canvas/FightPanel/FireBtn", "wait 1", "release Canvas/FightPanel/FireBtn", "show Canvas/FightPanel/WeaponBtn")) [0];
 			Assert.InRange (crazy, 2 * normal - 2, 2 * normal + 2);
+			// A reload that ends in the cooldown leaves the potion off; one that ends after it, on once.
+			Assert.Contains ("Text \"2\"", game.Do ("click Canvas/FightPanel/CrazyBtn", "show Canvas/FightPanel/CrazyBtn"));
+			Assert.Contains ("Text \"1\"", game.Do ("wait 2", "click Canvas/FightPanel/ReloadBtn", "wait 2", "click Canvas/FightPanel/CrazyBtn", "show Canvas/FightPanel/CrazyBtn"));
+			Assert.Contains ("Text \"0\"", game.Do ("wait 10.5", "click Canvas/FightPanel/CrazyBtn", "show Canvas/FightPanel/CrazyBtn"));
+			Assert.Contains ("Text \"0\"", game.Do ("wait 10.5", "press Canvas/FightPanel/FireBtn", "wait 0.3", "release Canvas/FightPanel/FireBtn", "click Canvas/FightPanel/ReloadBtn", "wait 2", "click Canvas/FightPanel/CrazyBtn", "show Canvas/FightPanel/CrazyBtn"));
 			Assert.Contains ("Medical\n          Text \"5\"", game.Do ("click Canvas/FightPanel/PauseBtn", "click Canvas/PausePanel/Background/QuitBtn", "show Canvas"));
+			// With no potion left its button is gone, and reloading still works.
+			game.Play ();
+			Assert.Contains ("Text \"30/", game.Do ("wait 3.5", "press Canvas/FightPanel/FireBtn", "wait 0.5", "release Canvas/FightPanel/FireBtn", "click Canvas/FightPanel/ReloadBtn", "wait 2", "show Canvas/FightPanel/WeaponBtn"));
 		}
 	}
 
@@ -108,6 +116,7 @@ public class FightTests
 			game.Play ();
 			string timeout = game.Do ("wait 190", "show Canvas/FailPanel(Clone)");
 			Assert.Contains ("Timeout\n      Text \"Time out !\"", timeout);
+			Assert.Contains ("Text \"00:00\"", game.Do ("key Escape", "click Canvas/PausePanel/Background/ResumeBtn", "wait 2", "show Canvas/FightPanel/TimeImage"));
 			Assert.Contains ("Chapters", game.Do ("click Canvas/FailPanel(Clone)/Background/Timeout/OkBtn", "show Canvas"));
 		}
 	}

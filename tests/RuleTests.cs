@@ -83,7 +83,7 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void BonusCyclesZeroToSixAndStampsTodayAsMonthAndDay ()
+	public void BonusCyclesZeroToSixAndStampsTodayAsYearMonthAndDay ()
 	{
 		UserInfoDataEntity e = profile.Load ();
 		List<int> seen = new List<int> ();
@@ -93,7 +93,7 @@ public class RuleTests
 		}
 		Assert.Equal (new [] { 0, 1, 2, 3, 4, 5, 6 }, seen.Distinct ().OrderBy (n => n));
 		Assert.Equal (0, seen [seen.IndexOf (6) + 1]);
-		Assert.Equal (DateTime.Now.ToString ("MMdd"), e.bonousTime);
+		Assert.Equal (DateTime.Now.ToString ("yyyyMMdd"), e.bonousTime);
 		Scenes.Register ();
 		SceneManager.LoadScene ("MainSence");
 		Engine.Frame (0.02f);
@@ -274,7 +274,7 @@ public class RuleTests
 	public void ZombieStrengthGrowsWithChapterAndDayAndItsAttackReachesTheHero ()
 	{
 		NewScene ();
-		new GameObject ("Player");
+		GameObject player = new GameObject ("Player");
 		new GameObject ("Hero");
 		Recorder canvas = new GameObject ("Canvas").AddComponent<Recorder> ();
 		Recorder enemies = new GameObject ("Enemies").AddComponent<Recorder> ();
@@ -296,6 +296,13 @@ public class RuleTests
 		}
 		Assert.Equal (260, zombie.hp, 3);
 		Assert.Equal (26, zombie.damage, 3);
+		go.transform.position = new Vector3 (0, 0, 0.5f);
+		Run (0.1f);
+		Assert.Equal ("aim", go.GetComponent<Animator> ().lastTrigger);
+		player.transform.position = new Vector3 (0, 0, -3);
+		Run (1f);
+		Assert.Equal ("walk", go.GetComponent<Animator> ().lastTrigger);
+		Assert.InRange (go.transform.position.z, -0.6f, -0.4f);
 		zombie.CallAttack ();
 		Assert.Equal (new [] { "hurt 26" }, canvas.calls);
 		zombie.BlomHurt ();
