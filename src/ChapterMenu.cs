@@ -53,7 +53,7 @@ public class ChapterMenu : MonoBehaviour
 		levelId = 5;
 		for (int i = 1; i <= 5; i++) {
 			int status = UserLevelDataManager.SharedInstance.GetLevelStatus (chapterId, i);
-			if (status == 0) {
+			if (status == (int)GameScoreTypeEnum.Locked) {
 				levelId = i - 1;
 				break;
 			}
@@ -108,7 +108,7 @@ public class ChapterMenu : MonoBehaviour
 		}
 
 		int status = UserLevelDataManager.SharedInstance.GetLevelStatus (chapterId, lid + 1);
-		if (status == 0) {
+		if (status == (int)GameScoreTypeEnum.Locked) {
 			nextBtn.gameObject.SetActive (false);
 		} else {
 			nextBtn.gameObject.SetActive (true);
@@ -149,7 +149,7 @@ public class ChapterMenu : MonoBehaviour
 
 		int status = UserLevelDataManager.SharedInstance.GetLevelStatus (chapterId, lid);
 		// Status 2 marks a finished day and shows the Done badge.
-		if (status == 2) {
+		if (status == (int)GameScoreTypeEnum.Done) {
 			done.gameObject.SetActive (true);
 		} else {
 			done.gameObject.SetActive (false);

@@ -143,7 +143,7 @@ public class MainMenu : MonoBehaviour
 		for (int i = 1; i <= 5; i++) {
 			// A chapter appears and becomes clickable only when its status equals
 			// GameScoreTypeEnum.None.
-			if (UserLevelDataManager.SharedInstance.GetChapterStatus (i) == Convert.ToInt16 (GameScoreTypeEnum.None)) {
+			if (UserLevelDataManager.SharedInstance.GetChapterStatus (i) == (int)GameScoreTypeEnum.None) {
 				chapters [i - 1].SetActive (true);
 				EventTriggerListener.Get (chapters [i - 1]).onClick = OnChapterClick;
 			} else {
