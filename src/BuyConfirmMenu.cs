@@ -44,16 +44,14 @@ public class BuyConfirmMenu : MonoBehaviour
 
 	void OnCancelClick (GameObject go)
 	{
-		go = cancelBtn.gameObject;
-		if (go) {
+		if (go == cancelBtn.gameObject) {
 			cf_Utility.Destroy (gameObject);
 		}
 	}
 
 	void OnChargeClick (GameObject go)
 	{
-		go = buyBtn.gameObject;
-		if (go) {
+		if (go == buyBtn.gameObject) {
 			// Asks the root object to open the bank; no error if nothing handles SetBankActive.
 			transform.root.SendMessage ("SetBankActive", SendMessageOptions.DontRequireReceiver);
 			cf_Utility.Destroy (gameObject);

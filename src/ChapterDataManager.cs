@@ -46,9 +46,7 @@ public class ChapterDataManager
     {
         // Must match the names InitChapter writes, which are chapter_1 to chapter_5 only.
         string file = string.Format("chapter_{0}", chapterID);
-        ChapterEntity chapter = DataStoreProcessor.SharedInstance.Load<ChapterEntity>(file, true);
-
-        return chapter;
+        return DataStoreProcessor.SharedInstance.Load<ChapterEntity>(file, true);
     }
 
     private void InitChapter()

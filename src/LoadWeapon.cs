@@ -7,10 +7,9 @@ public class LoadWeapon : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		wuqi = UserInfoDataManager.sharedInstance.Load().EquipWuqi;
-		string name = GlobalDataHelper.GetWuqiPingYin (wuqi);
 		// Loads Resources/Weapon/ plus the name from GetWuqiPingYin. If no prefab exists there,
 		// Instantiate receives null and throws.
-		GameObject child =  (GameObject)Object.Instantiate(Resources.Load("Weapon/"+name));
+		GameObject child =  (GameObject)Object.Instantiate(Resources.Load("Weapon/"+GlobalDataHelper.GetWuqiPingYin (wuqi)));
 		child.transform.SetParent(transform);
 		
 	}

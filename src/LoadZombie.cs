@@ -68,9 +68,8 @@ public class LoadZombie : MonoBehaviour
                 int i = positions.childCount * (levelEntity.WaveCount - 1) + 1;
                 //游戏结束,完成任务
                 canvas.SendMessage("MissionComplete", i, SendMessageOptions.DontRequireReceiver);
-                GameObject sorround = GameObject.Find("Sorround");
                 //终止音乐
-                cf_Utility.Destroy(sorround);
+                cf_Utility.Destroy(GameObject.Find("Sorround"));
                 //销毁超脑的脚本
                 cf_Utility.Destroy(this.gameObject);
             }
@@ -92,7 +91,7 @@ public class LoadZombie : MonoBehaviour
 
     private void LoadBoss() {
         // The boss spawns at the first spawn point, so positions needs at least one child.
-        Transform trans = positions.GetChild(0).transform;
+        Transform trans = positions.GetChild(0);
         GameObject boss = cf_Utility.Instantiate(zombieboss, trans.position, trans.rotation) as GameObject;
         // Spawned zombies are parented to this object and turned to face the hero.
         boss.transform.parent = this.transform;
@@ -112,24 +111,24 @@ public class LoadZombie : MonoBehaviour
         //4     90 - 100
         if (random <= 50)
         {
-            GameObject zombie = cf_Utility.Instantiate(zombieone, trans.position, trans.rotation) as GameObject;;
+            GameObject zombie = cf_Utility.Instantiate(zombieone, trans.position, trans.rotation) as GameObject;
             zombie.transform.parent = this.transform;
             zombie.transform.LookAt(hero.transform.position);
         }
         else if (random > 50 && random <= 70)
         {
-            GameObject zombie = cf_Utility.Instantiate(zombietwo, trans.position, trans.rotation) as GameObject;;
+            GameObject zombie = cf_Utility.Instantiate(zombietwo, trans.position, trans.rotation) as GameObject;
             zombie.transform.parent = this.transform;
             zombie.transform.LookAt(hero.transform.position);
         }
         else if (random > 70 && random <= 90)
         {
-            GameObject zombie = cf_Utility.Instantiate(zombiethree, trans.position, trans.rotation) as GameObject;;
+            GameObject zombie = cf_Utility.Instantiate(zombiethree, trans.position, trans.rotation) as GameObject;
             zombie.transform.parent = this.transform;
             zombie.transform.LookAt(hero.transform.position);
         }
         else {
-            GameObject zombie = cf_Utility.Instantiate(zombiefour, trans.position, trans.rotation) as GameObject;;
+            GameObject zombie = cf_Utility.Instantiate(zombiefour, trans.position, trans.rotation) as GameObject;
             zombie.transform.parent = this.transform;
             zombie.transform.LookAt(hero.transform.position);
         }

@@ -44,10 +44,9 @@ public class MainMenu : MonoBehaviour
 		Time.timeScale = 1f;
 		//Banner
 		_userInfoDataEntity = UserInfoDataManager.sharedInstance.Load ();
-		DateTime timenow = DateTime.Now;
 		// Year, then two-digit month and day, so 1/12 gives "20260112" and 11/2 gives "20261102",
 		// and the same day a year later is another bonus day.
-		string today = timenow.ToString ("yyyyMMdd");
+		string today = DateTime.Now.ToString ("yyyyMMdd");
 		// Hides the daily bonus once it has been claimed today.
 		if (today == _userInfoDataEntity.bonousTime) {
 			bounsPanel.SetActive (false);
@@ -126,12 +125,10 @@ public class MainMenu : MonoBehaviour
 		if (!backpackShow) {
 			// Grows the backpack panel from zero to full size in 0.3 s; the reverse shrinks it to
 			// hide.
-			Tweener tweener = backpackImage.transform.DOScale (Vector3.one, 0.3f);
-			tweener.SetEase (Ease.Linear);
+			backpackImage.transform.DOScale (Vector3.one, 0.3f).SetEase (Ease.Linear);
 			backpackShow = true;
 		} else {
-			Tweener tweener = backpackImage.transform.DOScale (Vector3.zero, 0.3f);
-			tweener.SetEase (Ease.Linear);
+			backpackImage.transform.DOScale (Vector3.zero, 0.3f).SetEase (Ease.Linear);
 			backpackShow = false;
 		}
 	}

@@ -541,8 +541,7 @@ public class PlayMenu : MonoBehaviour
         m_audio.Play();
         // A new Sprite is built for every step from a texture of the same index, so numberClip and
         // numberTx must both have at least number+1 entries.
-        Sprite tempSprite = Sprite.Create(numberTx[number], new Rect(0, 0, numberTx[number].width, numberTx[number].height), Vector2.zero);
-        numberImage.sprite = tempSprite;
+        numberImage.sprite = Sprite.Create(numberTx[number], new Rect(0, 0, numberTx[number].width, numberTx[number].height), Vector2.zero);
         if (number == 0)
         {
             cf_Timer.In(1f, TimeReduse);
@@ -574,8 +573,7 @@ public class PlayMenu : MonoBehaviour
             GameObject fialgo = (GameObject)cf_Utility.Instantiate(failPanel);
             fialgo.transform.SetParent(transform);
             fialgo.transform.localScale = Vector3.one;
-            FailMenu fm = fialgo.GetComponent<FailMenu>();
-            fm.reason = "timeout";
+            fialgo.GetComponent<FailMenu>().reason = "timeout";
         }
 
         // A borrow from the minutes: 2:-1 becomes 1:59.
@@ -647,8 +645,7 @@ public class PlayMenu : MonoBehaviour
             GameObject fialgo = (GameObject)cf_Utility.Instantiate(failPanel);
             fialgo.transform.SetParent(transform);
             fialgo.transform.localScale = Vector3.one;
-            FailMenu fm = fialgo.GetComponent<FailMenu>();
-            fm.reason = "dead";
+            fialgo.GetComponent<FailMenu>().reason = "dead";
         }
     }
 

@@ -233,8 +233,7 @@ public class UserInfoDataManager
             _userInfoDataEntity.bonousNum = 0;
         }
         // The stamp uses local time, the year then two-digit month and day: 2026/7/7 gives "20260707".
-        DateTime now = DateTime.Now;
-        _userInfoDataEntity.bonousTime = now.ToString("yyyyMMdd");
+        _userInfoDataEntity.bonousTime = DateTime.Now.ToString("yyyyMMdd");
         Save();
     }
 

@@ -235,7 +235,7 @@ public class WeaponMenu : MonoBehaviour {
         WeaponEntity entity = _weaponEntityList[type];
         WeaponLevelEntity levelEntity = entity.LevelEntity;
 
-        weaponShow.overrideSprite = Resources.Load("WeaponShow/" + weaponStr, typeof(Sprite)) as Sprite; ;
+        weaponShow.overrideSprite = Resources.Load("WeaponShow/" + weaponStr, typeof(Sprite)) as Sprite;
         wpname.text = entity.name + ":";
         sumline.text = entity.sumbine;
         // Stat values are divided by 10 for the bar fill; for example, 7 gives 0.7. fillAmount

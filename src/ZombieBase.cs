@@ -44,7 +44,7 @@ public class ZombieBase : MonoBehaviour
         obstacle = gameObject.GetComponent<NavMeshObstacle>();
         // Start relies on objects named "Player", "Hero" and "Canvas" existing in the scene; Find
         // returns null otherwise.
-        agent.SetDestination(player.gameObject.transform.position);
+        agent.SetDestination(player.transform.position);
         animator.SetTrigger("walk");
         state = ZombieStatus.walk;
 
@@ -84,7 +84,7 @@ public class ZombieBase : MonoBehaviour
                     animator.SetTrigger("walk");
                     state = ZombieStatus.walk;
                 }
-                agent.SetDestination(player.gameObject.transform.position);
+                agent.SetDestination(player.transform.position);
 
             }
 
@@ -113,9 +113,7 @@ public class ZombieBase : MonoBehaviour
         {
             // Random.Range with ints excludes the upper bound, so this picks death animation 1 or
             // 2.
-            int count = UnityEngine.Random.Range(1, 3);
-
-            animator.SetInteger("death", count);
+            animator.SetInteger("death", UnityEngine.Random.Range(1, 3));
 
             // Without an AudioSource this returns early, skipping the agent shutdown and the count
             // decrement too.

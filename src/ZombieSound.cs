@@ -29,16 +29,12 @@ public class ZombieSound : MonoBehaviour
             return;
 
         // Picks index 0 to 10, so sounds needs at least 11 clips.
-        int count = UnityEngine.Random.Range(0, 11);
-
-        m_audio.clip = sounds[count];
+        m_audio.clip = sounds[UnityEngine.Random.Range(0, 11)];
         m_audio.Play();
 
 
 
-        int count2 = UnityEngine.Random.Range(3, 5);
-
         // Reschedules itself every 3 or 4 seconds, forming a loop.
-        cf_Timer.In(count2, PlayRandomSound);
+        cf_Timer.In(UnityEngine.Random.Range(3, 5), PlayRandomSound);
     }
 }
