@@ -65,9 +65,9 @@ public class LoadZombie : MonoBehaviour
                 // This is the kill total reported when the level is finished: one full set of
                 // spawn points for each normal wave, plus the boss. For example, 4 spawn points
                 // and WaveCount 3 give 4 * 2 + 1 = 9.
-                int i = positions.childCount * (levelEntity.WaveCount - 1) + 1;
+                int kills = positions.childCount * (levelEntity.WaveCount - 1) + 1;
                 //游戏结束,完成任务
-                canvas.SendMessage("MissionComplete", i, SendMessageOptions.DontRequireReceiver);
+                canvas.SendMessage("MissionComplete", kills, SendMessageOptions.DontRequireReceiver);
                 //终止音乐
                 cf_Utility.Destroy(GameObject.Find("Sorround"));
                 //销毁超脑的脚本

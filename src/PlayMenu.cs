@@ -570,10 +570,10 @@ public class PlayMenu : MonoBehaviour
         if(fen == 0 && miao == 0)
         {
             Time.timeScale = 0;
-            GameObject fialgo = (GameObject)cf_Utility.Instantiate(failPanel);
-            fialgo.transform.SetParent(transform);
-            fialgo.transform.localScale = Vector3.one;
-            fialgo.GetComponent<FailMenu>().reason = "timeout";
+            GameObject failgo = (GameObject)cf_Utility.Instantiate(failPanel);
+            failgo.transform.SetParent(transform);
+            failgo.transform.localScale = Vector3.one;
+            failgo.GetComponent<FailMenu>().reason = "timeout";
         }
 
         // A borrow from the minutes: 2:-1 becomes 1:59.
@@ -621,12 +621,12 @@ public class PlayMenu : MonoBehaviour
             }
             float subValue = UnityEngine.Random.Range(0.5f,1.5f) * damage / 200;
             ACSlider.value -= subValue;
-            float temp = damage * UnityEngine.Random.Range(0.4f, 0.6f);
+            float hpLoss = damage * UnityEngine.Random.Range(0.4f, 0.6f);
             if(_userAbilityEntity.ACAbility == 1)
             {
-                temp = temp / 2;
+                hpLoss = hpLoss / 2;
             }
-            currentHP -= temp;
+            currentHP -= hpLoss;
             if(_userAbilityEntity.ACAbility == 1)
             {
                 currentHP -= damage * 0.25f;
@@ -642,10 +642,10 @@ public class PlayMenu : MonoBehaviour
         if(currentHP <= 0)
         {
             Time.timeScale = 0;
-            GameObject fialgo = (GameObject)cf_Utility.Instantiate(failPanel);
-            fialgo.transform.SetParent(transform);
-            fialgo.transform.localScale = Vector3.one;
-            fialgo.GetComponent<FailMenu>().reason = "dead";
+            GameObject failgo = (GameObject)cf_Utility.Instantiate(failPanel);
+            failgo.transform.SetParent(transform);
+            failgo.transform.localScale = Vector3.one;
+            failgo.GetComponent<FailMenu>().reason = "dead";
         }
     }
 

@@ -47,10 +47,10 @@ public class UserEncryptAlgorithm
 	private void innitEncryptInfo() {
 		// Random 8-byte DES key and IV. GenerateKey and GenerateIV replace the values the provider
 		// made on construction.
-		DESCryptoServiceProvider DESCryptoServiceProvider = new DESCryptoServiceProvider ();
-		DESCryptoServiceProvider.GenerateKey();
-		DESCryptoServiceProvider.GenerateIV ();
-		_encryptInfoEntity.EncryptKey = DESCryptoServiceProvider.Key;
-		_encryptInfoEntity.EncryptIV = DESCryptoServiceProvider.IV;
+		DESCryptoServiceProvider des = new DESCryptoServiceProvider ();
+		des.GenerateKey();
+		des.GenerateIV ();
+		_encryptInfoEntity.EncryptKey = des.Key;
+		_encryptInfoEntity.EncryptIV = des.IV;
 	}
 }

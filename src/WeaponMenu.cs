@@ -97,20 +97,20 @@ public class WeaponMenu : MonoBehaviour {
     /// </summary>
     public void initWeaponBtn() {
         foreach (Transform item in weaponList) {
-            Transform toptrans = cf_Utility.GetTransformByNameInChildren(item, "LockPic");
-            Transform Equiptrans = cf_Utility.GetTransformByNameInChildren(item, "EquipPic");
+            Transform lockTrans = cf_Utility.GetTransformByNameInChildren(item, "LockPic");
+            Transform equipTrans = cf_Utility.GetTransformByNameInChildren(item, "EquipPic");
             EquipWuqiTypeEnum type = (EquipWuqiTypeEnum)System.Enum.Parse(typeof(EquipWuqiTypeEnum), item.name);
             if (_weaponEntityList[type].IsOwn) {
                 // Zero scale hides the lock and equip marks without deactivating them, so scale
                 // alone shows them again.
-                toptrans.localScale = Vector3.zero;
+                lockTrans.localScale = Vector3.zero;
             } else {
-                toptrans.localScale = Vector3.one;
+                lockTrans.localScale = Vector3.one;
             }
             if (_userInfoDataEntity.EquipWuqi.ToString() != item.name) {
-                Equiptrans.localScale = Vector3.zero;
+                equipTrans.localScale = Vector3.zero;
             } else {
-                Equiptrans.localScale = Vector3.one;
+                equipTrans.localScale = Vector3.one;
             }
             Button btn = item.GetComponent<Button>();
             // Assigning onClick replaces the handler rather than adding one, so rerunning this on
