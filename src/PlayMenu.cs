@@ -33,17 +33,17 @@ public class PlayMenu : MonoBehaviour
     private GameObject weapon;
 
     private Button blomBtn;
-    private float blomCD = 5.0f;//镫泡雷难紡5靾
+    private float blomCD = 5.0f;
     private bool blomPressed;
     private Image blomCircle;
 
     private Button medicalBtn;
-    private float medicalCD = 15.0f;//昨慌閨錦仞畠
+    private float medicalCD = 15.0f;
     private bool medicalPressed;
     private Image medicalCircle;
 
     private Button crazyBtn;
-    private float crazyCD = 10.0f;//潰冩騨冱
+    private float crazyCD = 10.0f;
     private bool crazyPressed;
     private Image crazyCircle;
 
@@ -69,7 +69,7 @@ public class PlayMenu : MonoBehaviour
     private int headshot;
 
     #endregion
-    private UserInfoDataEntity _userInfoDataEntity;//梯蟆ⅴ亅崝董綺贋美
+    private UserInfoDataEntity _userInfoDataEntity;
 
     private UserAbilityEntity _userAbilityEntity;
 
@@ -104,9 +104,9 @@ public class PlayMenu : MonoBehaviour
 
         numberImage = transform.Find("FightPanel/Number").GetComponent<Image>();
         baotouImage = transform.Find("FightPanel/BaotouImage").GetComponent<Image>();
-        baotouImage.CrossFadeAlpha(0, 0, false);//朔6葎0
+        baotouImage.CrossFadeAlpha(0, 0, false);
         hurtImage = transform.Find("FightPanel/HurtImage").GetComponent<Image>();
-        hurtImage.CrossFadeAlpha(0, 0, false);//朔6葎0
+        hurtImage.CrossFadeAlpha(0, 0, false);
         HPSlider = transform.Find("FightPanel/HPAC/HPSlider").GetComponent<Slider>();
   
         weapon = cf_Utility.GetTransformByNameInChildren(machineGun.transform, "v_", false, true).gameObject;
@@ -150,7 +150,6 @@ public class PlayMenu : MonoBehaviour
             }
 
         }
-        //玻靜訪崔
         if (blomPressed)
         {
             // Drains the ring from 1 to 0 over blomCD seconds of scaled time, so a 5 second
@@ -172,7 +171,6 @@ public class PlayMenu : MonoBehaviour
                 }
             }
         }
-        //屜潰崔
         if (medicalPressed)
         {
             // Same pattern as the grenade ring: a 15 second cooldown drains 1/15 of the ring per
@@ -190,7 +188,6 @@ public class PlayMenu : MonoBehaviour
                 }
             }
         }
-        //潰崔
         if (crazyPressed)
         {
             // A 10 second cooldown, which is longer than the 5 second crazy state started in
@@ -280,7 +277,6 @@ public class PlayMenu : MonoBehaviour
         }
     }
 
-    //換䚓
     private void OnWeaponClick(GameObject go)
     {
         if(go == weaponBtn.gameObject)
@@ -310,7 +306,6 @@ public class PlayMenu : MonoBehaviour
         }
     }
 
-    //ぎ合
     private void OnReloadClick(GameObject go)
     {
         if (go == reloadBtn.gameObject)
@@ -323,7 +318,6 @@ public class PlayMenu : MonoBehaviour
         }
     }
 
-    //頼龰
     private void OnPauseClick(GameObject go)
     {
         if (go == pauseBtn.gameObject)
@@ -333,7 +327,6 @@ public class PlayMenu : MonoBehaviour
         }
     }
 
-    //ね昨
     public void OnMedicalClick(GameObject go)
     {
         if (go == medicalBtn.gameObject)
@@ -344,8 +337,8 @@ public class PlayMenu : MonoBehaviour
                 return;
             }
             DecreaseItemNumber(go);
-            medicalPressed = true;//俊牢崔螽禖
-            UserInfoDataManager.sharedInstance.DecreaseMedical(1);//徭嶄
+            medicalPressed = true;
+            UserInfoDataManager.sharedInstance.DecreaseMedical(1);
             // Heals 80 and clamps to the maximum, so at 100 of 150 the result is 150, not 180.
             currentHP += 80;
             currentHP = currentHP >= fullHP?fullHP:currentHP; 
@@ -357,7 +350,6 @@ public class PlayMenu : MonoBehaviour
         }
     }
 
-    //镫泡
     public void OnBlomClick(GameObject go)
     {
         if (go == blomBtn.gameObject)
@@ -367,13 +359,12 @@ public class PlayMenu : MonoBehaviour
             // Firing stays disabled, and the weapon hidden, while the grenade is out.
             EventTriggerListener.Get(blomBtn.gameObject).onClick -= OnBlomClick;
             DecreaseItemNumber(go);
-            blomPressed = true;//俊牢崔螽禖
+            blomPressed = true;
             DisableFireBtn();
             ThrowBlom();
-            UserInfoDataManager.sharedInstance.DecreaseBlom(1);//徭嶄
+            UserInfoDataManager.sharedInstance.DecreaseBlom(1);
         }
     }
-    //穿友並周
     private void ThrowBlom()
     {
         GameObject go = (GameObject)cf_Utility.Instantiate(grenade);
@@ -385,17 +376,16 @@ public class PlayMenu : MonoBehaviour
         weapon.SetActive(false);
     }
 
-    //暦狼
     public void OnCrazyClick(GameObject go)
     {
         if (go == crazyBtn.gameObject)
         {
             DecreaseItemNumber(go);
-            crazyPressed = true;//俊牢崔螽禖
+            crazyPressed = true;
             weapon.SendMessage("SetCrazyState", true, SendMessageOptions.DontRequireReceiver);
             // The crazy state ends after 5 seconds, independent of the 10 second button cooldown.
             cf_Timer.In(5f, SetCrazyFalse);
-            UserInfoDataManager.sharedInstance.DecreaseCrazy(1);//徭嶄
+            UserInfoDataManager.sharedInstance.DecreaseCrazy(1);
 
             EventTriggerListener.Get(crazyBtn.gameObject).onClick -= OnCrazyClick;
         }
@@ -403,10 +393,9 @@ public class PlayMenu : MonoBehaviour
     #endregion
     #region PrivateFunction
 
-    //兜兵購強
     private void InitButtonNumber()
     {
-        weaponImage.overrideSprite = Resources.Load("PlayMenu/"+ _userInfoDataEntity.EquipWuqi.ToString(), typeof(Sprite)) as Sprite;//畠蕗阻兜兵
+        weaponImage.overrideSprite = Resources.Load("PlayMenu/"+ _userInfoDataEntity.EquipWuqi.ToString(), typeof(Sprite)) as Sprite;
         // A count of 0 removes the button entirely, so later code must check the button still
         // exists before using it.
         if (_userInfoDataEntity.BlomNumber == 0)
@@ -446,13 +435,11 @@ public class PlayMenu : MonoBehaviour
 
     }
 
-    //譜崔亥⇧俚人等忌侖盾秤井方議丼方
     private void SetItemNumber(GameObject go,int number)
     {
         Transform tx = cf_Utility.GetTransformByNameInChildren(go.transform, "Text");
         tx.gameObject.GetComponent<Text>().text = number.ToString();
     }
-    //譜崔亥⇧俚秤井亥俶勣俚人 
     private void DecreaseItemNumber(GameObject go)
     {
         Transform tx = cf_Utility.GetTransformByNameInChildren(go.transform, "Text");
@@ -461,7 +448,6 @@ public class PlayMenu : MonoBehaviour
         tx.gameObject.GetComponent<Text>().text = num.ToString();
     }
 
-    //融什升壼
     private void ReloadBulletNumber()
     {
         // With no reserve left there is no reload, and firing and reload stay enabled.
@@ -475,7 +461,6 @@ public class PlayMenu : MonoBehaviour
         weapon.SendMessage("OnReload", SendMessageOptions.DontRequireReceiver);
     }
 
-    //reload俊牢悶
     public void ReloadEnd()
     {
         // With unlimited ammo the magazine refills without touching the reserve.
@@ -510,7 +495,6 @@ public class PlayMenu : MonoBehaviour
         weaponNumber.text = bt + "/" + fbtStr;
     }
 
-    //消譜与融
     public void ReduseBullet()
     {
         bullet--;
@@ -605,13 +589,11 @@ public class PlayMenu : MonoBehaviour
         cf_Utility.Destroy(numberImage.gameObject);
     }
 
-    //頼岣還倖垂扮値俊牢
     void hurt(int damage)
     {
         // Flashes the red overlay on at once and fades it out over one second.
         hurtImage.CrossFadeAlpha(1, 0, false);
         hurtImage.CrossFadeAlpha(0, 1, false);
-        //頼権
         if(ACSlider.value > 0)
         {
             if(ACSlider.value == 1)

@@ -12,14 +12,12 @@ public class ShopMenu : MonoBehaviour
 {
     #region PrivateMember
     private Button backBtn;
-    //萩譜崔
     private Text goldText;
     private Text diamondText;
 
 
 
 
-    //壓汽募凳鞭
     private Button bankBtn;
     private Button itemBtn;
     private Button boostBtn;
@@ -115,7 +113,7 @@ public class ShopMenu : MonoBehaviour
         goldText.text = _userInfoDataEntity.Gold.ToString();
         diamondText.text = _userInfoDataEntity.Diamond.ToString();
     }
-    #region 乾湊僉夲
+    #region Tabs
     /// <summary>
     /// Exactly one of the three tab panels is active at any time; the bank tab is the default when
     /// the screen opens.
